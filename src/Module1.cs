@@ -15,7 +15,7 @@ namespace GSM_Interface_Boost
 		[STAThread]
 		public static void Main()
 		{
-			string filepath = System.IO.Directory.GetCurrentDirectory() + @"\GSM_Interface.exe";
+			string filepath = System.IO.Directory.GetCurrentDirectory() + System.IO.Path.DirectorySeparatorChar + "GSM_Interface.exe";
 			string filepathmaj = System.IO.Directory.GetCurrentDirectory() + System.IO.Path.DirectorySeparatorChar + "version.log";
 
 			Console.WriteLine(filepath);

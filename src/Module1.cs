@@ -10,7 +10,7 @@ namespace GSM_Interface_Boost
 	{
 		public const string CT_EXTENSION_FILE = "exe";
 		public const string CT_FILE_NAME = "GSM_Interface";
-		public const string CT_FOLDER_MAJ = "https://updates.example/GSM_Interface";
+		public static readonly string CT_FOLDER_MAJ = My.MySettings.Default.CT_FOLDER_MAJ;
 
 		[STAThread]
 		public static void Main()

@@ -20,5 +20,15 @@ namespace GSM_Interface_Boost.My
 				return defaultInstance;
 			}
 		}
+
+		[ApplicationScopedSetting()]
+		[DefaultSettingValue("https://updates.example/GSM_Interface")]
+		public string CT_FOLDER_MAJ
+		{
+			get
+			{
+				return ((string)(this["CT_FOLDER_MAJ"]));
+			}
+		}
 	}
 }

@@ -32,7 +32,7 @@ namespace GSM_Interface_Boost
 
 				if (FC_TEST_FILE_OPEN(filepath) == true)
 				{
-					Interaction.MsgBox("Le fichier " + filepath + " est déjà ouvert...", MsgBoxStyle.Critical | MsgBoxStyle.Question | MsgBoxStyle.SystemModal, "ALDAFEN");
+					Interaction.MsgBox("Le fichier " + filepath + " est déjà ouvert...", MsgBoxStyle.Critical | MsgBoxStyle.SystemModal, "ALDAFEN");
 					Interaction.MsgBox("Opération annulée.", MsgBoxStyle.Information | MsgBoxStyle.SystemModal, "ALDAFEN");
 					System.Environment.Exit(0);
 				}
@@ -45,7 +45,7 @@ namespace GSM_Interface_Boost
 
 				if (FC_TEST_FILE_OPEN(filepathmaj) == true)
 				{
-					Interaction.MsgBox("Le fichier " + filepathmaj + " est déjà ouvert...", MsgBoxStyle.Critical | MsgBoxStyle.Question | MsgBoxStyle.SystemModal, "ALDAFEN");
+					Interaction.MsgBox("Le fichier " + filepathmaj + " est déjà ouvert...", MsgBoxStyle.Critical | MsgBoxStyle.SystemModal, "ALDAFEN");
 					Interaction.MsgBox("Opération annulée.", MsgBoxStyle.Information | MsgBoxStyle.SystemModal, "ALDAFEN");
 					System.Environment.Exit(0);
 				}

@@ -65,16 +65,16 @@ namespace GSM_Interface_Boost
 					
 					var webClient = new WebClient();
 					urlmaj = CT_FOLDER_MAJ + System.IO.Path.DirectorySeparatorChar + "version.log";
-					string onlineVersion = webClient.DownloadString(urlmaj).Replace(Convert.ToChar(10).ToString(), "\r\n");
+					string onlineVersion = webClient.DownloadString(urlmaj).Replace(Convert.ToChar(13).ToString(), "");
 					Console.WriteLine(CT_FOLDER_MAJ + System.IO.Path.DirectorySeparatorChar + "version.log");
 					string[] str;
-					str = Strings.Split(onlineVersion, "\r");
+					str = Strings.Split(onlineVersion, "\n");
 					mVersion = new System.Version(str[0]);
-					directoryinstallmaj = str[2];
-					string lurlmaj = str[4];
+					directoryinstallmaj = str[1];
+					string lurlmaj = str[2];
 
 
-					if (string.Compare(lurlmaj, localurl) == 0)
+					if (string.Compare(lurlmaj, localurl) != 0)
 					{
 
 						Console.WriteLine(lurlmaj);

@@ -44,8 +44,8 @@ check uptodate '[ $rc = 0 ] && [ ! -e $T/1/boxes ] && same "$root/stubs/app" && 
 setup 2; boost Return Return
 check yes 'box "Current version : 1.0.0. and Last version : 1.1.0" && same $T/2/GSM_Interface && box "Update completed" && [ "$started" = 1.1.0 ]'
 
-# 3. newer version, No: nothing downloaded, the installed one started
-setup 3; boost "Tab Return"
+# 3. newer version in a version.log with LF line ends, No: nothing downloaded, the installed one started
+setup 3; sed -i "s/\r$//" $T/3/GSM_Interface/version.log; boost "Tab Return"
 check no 'box "Last version : 1.1.0" && ! box "Update completed" && same "$root/stubs/app" && [ "$started" = 1.0.0 ]'
 
 # 4. a missing file: "introuvable", then the stop, exit 0 and nothing started

@@ -15,7 +15,7 @@ namespace GSM_Interface_Boost
 		[STAThread]
 		public static void Main()
 		{
-			string filepath = System.IO.Directory.GetCurrentDirectory() + System.IO.Path.DirectorySeparatorChar + "GSM_Interface.exe";
+			string filepath = System.IO.Directory.GetCurrentDirectory() + System.IO.Path.DirectorySeparatorChar + CT_FILE_NAME + "." + CT_EXTENSION_FILE;
 			string filepathmaj = System.IO.Directory.GetCurrentDirectory() + System.IO.Path.DirectorySeparatorChar + "version.log";
 
 			Console.WriteLine(filepath);
@@ -65,7 +65,7 @@ namespace GSM_Interface_Boost
 					
 					var webClient = new WebClient();
 					urlmaj = CT_FOLDER_MAJ + System.IO.Path.DirectorySeparatorChar + "version.log";
-					string onlineVersion = webClient.DownloadString(urlmaj).Replace(Convert.ToChar(13).ToString(), "");
+					string onlineVersion = webClient.DownloadString(urlmaj).Replace("\r", "");
 					Console.WriteLine(CT_FOLDER_MAJ + System.IO.Path.DirectorySeparatorChar + "version.log");
 					string[] str;
 					str = Strings.Split(onlineVersion, "\n");

@@ -58,8 +58,8 @@ namespace GSM_Interface_Boost
 				string urlmaj;
 				myStreamReader.Close();
 
-				System.Version mVersion;
-				bool loop = false;
+				System.Version versionmaj;
+				bool sameurl = false;
 				do
 				{
 					
@@ -69,7 +69,7 @@ namespace GSM_Interface_Boost
 					Console.WriteLine(CT_FOLDER_MAJ + System.IO.Path.DirectorySeparatorChar + "version.log");
 					string[] str;
 					str = Strings.Split(onlineVersion, "\n");
-					mVersion = new System.Version(str[0]);
+					versionmaj = new System.Version(str[0]);
 					directoryinstallmaj = str[1];
 					string lurlmaj = str[2];
 
@@ -83,16 +83,16 @@ namespace GSM_Interface_Boost
 					}
 					else
 					{
-						loop = true;
+						sameurl = true;
 					}
 				}
-				while (loop == false);
+				while (sameurl == false);
 
-				if (localVersion.CompareTo(mVersion) < 0)
+				if (localVersion.CompareTo(versionmaj) < 0)
 				{
 
 					MsgBoxResult msgBoxResult = Interaction.MsgBox("Current version : " +localVersion.Major.ToString() + "."+localVersion.Minor.ToString()+"."+localVersion.Build.ToString() + 
-						". and Last version : "+mVersion.Major.ToString() + "."+mVersion.Minor.ToString()+"."+mVersion.Build.ToString() +
+						". and Last version : "+versionmaj.Major.ToString() + "."+versionmaj.Minor.ToString()+"."+versionmaj.Build.ToString() +
 						"\rDo you want to download this latest version ?", MsgBoxStyle.Question | MsgBoxStyle.YesNo, "Confirm");
 					if (msgBoxResult == MsgBoxResult.Yes)
 					{
